@@ -13,7 +13,7 @@ namespace ShoutoutWallTest
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            RefreshData();
         }
         public List<Model.Shoutout> LoadShoutouts(int startIndex, int maxRows)
         {
@@ -49,6 +49,18 @@ namespace ShoutoutWallTest
         {
             lvShoutout.DataSourceID = ObjectDataSource1.ID;
             
+        }
+
+        // Mono's ObjectDataSource would create a new page for the select method and another for the
+        // count method, so CountAll would not see the count that LoadShoutouts stored: both run here.
+        protected void ObjectDataSource1_ObjectCreating(object sender, ObjectDataSourceEventArgs e)
+        {
+            e.ObjectInstance = this;
+        }
+
+        protected void ObjectDataSource1_ObjectDisposing(object sender, ObjectDataSourceDisposingEventArgs e)
+        {
+            e.Cancel = true;
         }
 
         
