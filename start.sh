@@ -4,6 +4,6 @@ cd "$(dirname "$0")" || exit 1
 dotnet build 002_ShoutoutWallTest || exit 1
 trap 'kill $(jobs -p)' EXIT
 python3 stubs/sqlserver.py 14330 &
-fastcgi-mono-server4 /applications=/:$PWD/002_ShoutoutWallTest/src/ /socket=tcp:127.0.0.1:9000 &
+fastcgi-mono-server4 "/applications=/:$PWD/002_ShoutoutWallTest/src/" /socket=tcp:127.0.0.1:9000 &
 echo "Open http://127.0.0.1:8080/AllShoutout.aspx"
 nginx -p "$PWD/" -c nginx.conf
