@@ -143,9 +143,7 @@ namespace BLL
 				{
 					DBUtil.PrepareParameter("@ShoutoutID", System.Data.SqlDbType.Int, shoutoutID),
 				};
-				// The parameter array is cast to object[] so that this overload receives the
-				// values for the stored procedure.
-				SqlHelper.ExecuteNonQuery(cn, "DeleteShoutOut", (object[])param);
+				SqlHelper.ExecuteNonQuery(cn, "DeleteShoutOut", param);
 			}
 		}
 	}
