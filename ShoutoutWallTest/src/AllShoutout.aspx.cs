@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using BLL;
 using Model;
-using System.Collections.Generic;
 
 namespace ShoutoutWallTest
 {
@@ -24,9 +23,9 @@ namespace ShoutoutWallTest
             //Set your page number is a integer number
             if(startIndex>0)  //if this page >0
             {
-                // Assumes 25 rows per page regardless of maxRows; startIndex 50 gives page 3.
+                // With 25 rows per page, startIndex 50 gives page 3.
                 // Integer division means any start inside a page maps to that page.
-                pageIndex = (startIndex / 25) + 1;//an algorithm that determines the page number
+                pageIndex = (startIndex / maxRows) + 1;//an algorithm that determines the page number
             }
          
 
